@@ -94,7 +94,7 @@ public class GamePlayRelated : MonoBehaviour
 
 		if (Input.GetKeyDown (KeyCode.Escape)) 
 		{
-			if (this.gm.gamePlayState == GameManager.GamePlayState.busy) 
+			if (this.gm.gamePlayState == GameManager.GamePlayState.normal) 
 			{
 				// The state changes after 0.05 s, so the paused check below does not fire in the
 				// same frame.
@@ -125,13 +125,13 @@ public class GamePlayRelated : MonoBehaviour
 	{
 		foreach (Material allMaterialsToBeCurve in allMaterialsToBeCurved)
 		{
-			allMaterialsToBeCurve.SetVector("_QOffset" , new Vector4(this.xOffset, this.yOffset ,0,0));
+			allMaterialsToBeCurve.SetVector("_QOffset" , new Vector4(_xOffset, _yOffset ,0,0));
 		}
 	}
 
 	public void Pause_byButton()
 	{
-		if (this.gm.gamePlayState == GameManager.GamePlayState.busy) 
+		if (this.gm.gamePlayState == GameManager.GamePlayState.normal) 
 		{
 			StartCoroutine(ChangeGamePlayState(GameManager.GamePlayState.paused));
 			Invoke ("PauseGame", 0.1f);
@@ -193,7 +193,7 @@ public class GamePlayRelated : MonoBehaviour
 
 	private void ChangeOffsetDynamically_byUpdate()
 	{
-		if (this.gm.gamePlayState == GameManager.GamePlayState.busy) 
+		if (this.gm.gamePlayState == GameManager.GamePlayState.normal) 
 		{
 			if (this.dynamicChangeCondition == 0) 
 			{

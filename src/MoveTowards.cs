@@ -19,7 +19,7 @@ public class MoveTowards : MonoBehaviour
 	
 	void Update () 
 	{
-		if (this.gm.gamePlayState == GameManager.GamePlayState.busy)
+		if (this.gm.gamePlayState == GameManager.GamePlayState.normal)
 		{
 			// Scaling by deltaTime keeps the speed per second the same at any frame rate.
 			this.transform.Translate(Vector3.back * Time.deltaTime * this.gm.wallCoinsLaserBoostMoveSpeed);

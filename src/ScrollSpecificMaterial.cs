@@ -23,9 +23,9 @@ public class ScrollSpecificMaterial : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Scrolls only while gameplay is in the playing state, unless scrollWhenEvenPaused is set.
+		// Scrolls only while gameplay is in the normal state, unless scrollWhenEvenPaused is set.
 		if (!scrollWhenEvenPaused) {
-			if (gm.gamePlayState == GameManager.GamePlayState.playing) {
+			if (gm.gamePlayState == GameManager.GamePlayState.normal) {
 				SetOffset_byUpdate();
 			}
 		}	
