@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+// The engine stand-in's state is static: one test at a time.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>Each test launches the game as a new process would, with its own save folder.</summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string folder = Directory.CreateTempSubdirectory ("game").FullName;
+	protected GameScene s;
+
+	protected GameTest ()
+	{
+		Launch ();
+	}
+
+	protected GameScene Launch (bool adsSupported = true)
+	{
+		s = GameScene.Build (folder);
+		Advertisement.isSupported = adsSupported;
+		s.Load ();
+		return s;
+	}
+
+	/// <summary>Opens the character select, starts with the first character and waits out the countdown.</summary>
+	protected void StartRun ()
+	{
+		s.bsf.Play_ofStartUpMenu ();
+		s.bsf.StartGame_fromPlChooseScreen ();
+		s.Wait (5.1f);
+	}
+
+	protected static bool Logged (string text)
+	{
+		return UnityEngine.Debug.lines.Any (l => l.Contains (text));
+	}
+
+	public void Dispose ()
+	{
+		Assert.DoesNotContain (UnityEngine.Debug.lines, l => l.Contains ("Exception"));
+		Directory.Delete (folder, true);
+	}
+}
