@@ -409,7 +409,6 @@ public class Player : MonoBehaviour
     private void GameOver()
     {
         gm.gamePlayState = GameManager.GamePlayState.playerDied;
-        bsf.GameOver();
     }
 
     void OnCollisionEnter(Collision other)
