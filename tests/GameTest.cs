@@ -35,6 +35,18 @@ public abstract class GameTest : IDisposable
 		s.Wait (5.1f);
 	}
 
+	/// <summary>Activates one object of that pool, as the spawning does, and has the nearest of its tag touch the player.</summary>
+	protected void SpawnAndHit (GameObject[] pool)
+	{
+		s.us.ActivateOneRandomGameObjectOfAnArray (pool);
+		Assert.True (s.Hit (pool [0].tag));
+	}
+
+	protected static T Find<T> (string name) where T : class
+	{
+		return Host.allObjects.First (o => o.name == name).GetComponent<T> ();
+	}
+
 	protected static bool Logged (string text)
 	{
 		return UnityEngine.Debug.lines.Any (l => l.Contains (text));
