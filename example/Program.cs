@@ -60,6 +60,6 @@ public static class Program
 		}
 		if (command == "show" && words.Length == 1)
 			return string.Join (Environment.NewLine, scene.Show ());
-		return "unknown: " + string.Join (" ", words) + Environment.NewLine + usage;
+		return "unknown: " + string.Join (" ", words) + " (" + usage + ")";
 	}
 }

@@ -41,9 +41,7 @@ public class GameOverTests : GameTest
 	[Fact]
 	public void The_final_score_counts_up_in_steps_of_a_25th_and_stops_on_the_score ()
 	{
-		StartRun ();
-		SpawnAndHit (s.gamePlay.left_walls);
-		s.Wait (3.5f);
+		RunIntoAWall ();
 		s.gm.currentScore = 1010;
 		s.bsf.GetRevived_No ();
 		s.Wait (0.1f);
@@ -55,9 +53,7 @@ public class GameOverTests : GameTest
 	[Fact]
 	public void A_finished_rewarded_ad_revives_the_player_at_the_speeds_it_had ()
 	{
-		StartRun ();
-		SpawnAndHit (s.gamePlay.left_walls);
-		s.Wait (3.5f);
+		RunIntoAWall ();
 		s.bsf.GetRevived_OK ();
 		Assert.Equal ("Congrats! Keep Playing.", s.bsf.notificationText.text);
 		Assert.True (s.player.gameObject.activeSelf && s.bsf.threeTwoOne.gameObject.activeSelf);
@@ -70,9 +66,7 @@ public class GameOverTests : GameTest
 	[Fact]
 	public void Declining_the_revive_shows_the_game_over_panel_and_no_ready_ad_revives_nobody ()
 	{
-		StartRun ();
-		SpawnAndHit (s.gamePlay.left_walls);
-		s.Wait (3.5f);
+		RunIntoAWall ();
 		s.bsf.GetRevived_No ();
 		Assert.True (s.bsf.gameOverPanel.gameObject.activeSelf && s.bsf.doubleCoinsButton.activeSelf);
 		Assert.False (s.bsf.getRevivedPanel.activeSelf);
@@ -134,7 +128,10 @@ public class GameOverTests : GameTest
 		int score = s.gm.currentScore;
 		s.gamePlay.Pause_byButton ();
 		s.Wait (0.2f);
+		Material roadMaterial = s.roadFloor.GetComponent<Renderer> ().material;
+		Assert.NotEqual (0f, roadMaterial.GetVector ("_QOffset").x);
 		s.bsf.GoHome ();
+		Assert.Equal (0f, roadMaterial.GetVector ("_QOffset").x);
 		Assert.True (s.bsf.startUpMenuPanel.activeSelf);
 		Assert.False (s.gamePlay.gameObject.activeSelf || s.player.gameObject.activeSelf || s.bsf.gamePausePanel.gameObject.activeSelf);
 		Assert.All (s.gamePlay.left_walls.Concat (s.gamePlay.mid_walls).Concat (s.gamePlay.circles), o => Assert.Equal ((false, 0f), (o.activeSelf, o.transform.localPosition.z)));

@@ -35,6 +35,14 @@ public abstract class GameTest : IDisposable
 		s.Wait (5.1f);
 	}
 
+	/// <summary>Starts a run, hits a wall and waits for what follows the game over.</summary>
+	protected void RunIntoAWall ()
+	{
+		StartRun ();
+		SpawnAndHit (s.gamePlay.left_walls);
+		s.Wait (3.5f);
+	}
+
 	/// <summary>Activates one object of that pool, as the spawning does, and has the nearest of its tag touch the player.</summary>
 	protected void SpawnAndHit (GameObject[] pool)
 	{
