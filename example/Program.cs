@@ -17,8 +17,11 @@ public static class Program
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine ()) != null) {
 			string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-			string said = words.Length > 0 ? Run (scene, words) : null;
+			if (words.Length == 0) continue;
+			string said = Run (scene, words);
 			if (said != null) Console.WriteLine (said);
+			// A player's next press comes at least a frame later.
+			if (words [0] != "show" && words [0] != "wait") scene.Wait (GameScene.FrameStep);
 		}
 	}
 
@@ -31,6 +34,7 @@ public static class Program
 		if (command == "tap" && words.Length == 3) {
 			MonoBehaviour target = named?.GetComponents<MonoBehaviour> ().FirstOrDefault (b => b.GetType ().GetMethod (words [2], Type.EmptyTypes) != null);
 			if (target == null) return "no object " + words [1] + " with a method " + words [2];
+			if (!named.activeInHierarchy) return words [1] + " is not on screen";
 			try {
 				target.GetType ().GetMethod (words [2], Type.EmptyTypes).Invoke (target, null);
 			} catch (TargetInvocationException e) {
