@@ -19,7 +19,8 @@ public class RunTests : GameTest
 		Assert.Equal ((GameManager.GamePlayState.normal, 20f), (s.gm.gamePlayState, s.gm.wallCoinsLaserBoostMoveSpeed));
 		Assert.InRange (s.gm.currentScore, 12, 14);
 		Assert.Equal (s.gm.currentScore.ToString (), s.gm.currentScore_Text.text);
-		Assert.Contains (s.gamePlay.left_walls.Concat (s.gamePlay.right_walls).Concat (s.gamePlay.mid_walls).Concat (s.gamePlay.jump_walls).Concat (s.gamePlay.left_Coins).Concat (s.gamePlay.right_Coins),
+		Assert.Contains (s.gamePlay.left_walls.Concat (s.gamePlay.right_walls).Concat (s.gamePlay.mid_walls).Concat (s.gamePlay.jump_walls).Concat (s.gamePlay.left_Coins).Concat (s.gamePlay.right_Coins)
+			.Concat (s.gamePlay.left_LaserBoost).Concat (s.gamePlay.right_laserBoost),
 			o => o.activeSelf && o.transform.localPosition.z < 0);
 		Assert.Contains (s.gamePlay.circles.Concat (s.gamePlay.triangles).Concat (s.gamePlay.squares), o => o.activeSelf);
 		Material roadMaterial = s.roadFloor.GetComponent<Renderer> ().material;

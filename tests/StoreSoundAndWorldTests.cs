@@ -11,6 +11,7 @@ public class StoreSoundAndWorldTests : GameTest
 		s.iap.BuyAdsRemoved ();
 		Assert.True (Logged ("OnPurchaseFailed: FAIL. Product: 'adsremoved'"));
 		Assert.False (s.sgd.adsRemovedPurchased);
+		Random.InitState (1);
 		for (int i = 0; i < 20; i++) s.ads.ShowAd ();
 		Assert.True (Logged ("Ad service: interstitial shown"));
 
