@@ -14,7 +14,7 @@ public class GameScene
 	public const float FrameStep = 0.02f;
 	private const float RoadHeight = 1.5f;
 
-	public GameObject manager, roadFloor, resseter;
+	public GameObject roadFloor, resseter;
 	public UniversalScript us;
 	public GameManager gm;
 	public SavingGameData sgd;
@@ -60,7 +60,7 @@ public class GameScene
 	private void Wire ()
 	{
 		// The manager object: the scripts reach each other through US.GetComponent.
-		manager = Obj ("Manager");
+		GameObject manager = Obj ("Manager");
 		us = manager.AddComponent<UniversalScript> ();
 		gm = manager.AddComponent<GameManager> ();
 		sgd = manager.AddComponent<SavingGameData> ();
