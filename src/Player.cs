@@ -159,10 +159,8 @@ public class Player : MonoBehaviour
                 new Vector3(-2.5f, 0, 0), movementSpeed * Time.deltaTime);
             rightPartOfPlayer.localPosition = Vector3.MoveTowards(rightPartOfPlayer.localPosition,
                 new Vector3(2.5f, 0, 0), movementSpeed * Time.deltaTime);
-            // Completion is tested against -2, not the -2.5 target. MoveTowards passes -2 on its
-            // way to -2.5, so the snap to ±2.5 happens as soon as the left part is within 0.1 of
-            // -2. playerIsAt is not updated in this branch.
-            if (Mathf.Abs(Vector3.Distance(leftPartOfPlayer.localPosition, new Vector3(-2, 0, 0))) < 0.1f)
+            // playerIsAt is not updated in this branch.
+            if (Mathf.Abs(Vector3.Distance(leftPartOfPlayer.localPosition, new Vector3(-2.5f, 0, 0))) < 0.1f)
             {
                 leftPartOfPlayer.localPosition = new Vector3(-2.5f, 0, 0);
                 rightPartOfPlayer.localPosition = new Vector3(2.5f, 0, 0);

@@ -77,6 +77,8 @@ public class PlayerSelectRealated : MonoBehaviour {
 
 	void SetSliderValOfImages (){
 
+		StopAllCoroutines ();
+
 		// Target fill amounts for the control, jump and laser bars, one set per character index.
 		if (activePlTracking == 0) {
 			StartCoroutine (SetControlJumpLaserValues (0.30f, 0.20f, 0.40f));

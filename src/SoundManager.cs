@@ -248,16 +248,15 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The vibration length is the slider value times 2, parsed as a long via its string form. For
-    /// example, 50 becomes "100", which is 100. A non-integer result such as 12.5 becomes "25" only
-    /// when it is whole, and otherwise long.Parse throws.
+    /// The vibration length is the slider value times 2, rounded to whole milliseconds and parsed
+    /// as a long via its string form. For example, 50 becomes "100", and 12.3 becomes "25".
     /// </summary>
     public void Vibrate()
     {
         if (sgd.vibrationIsOn == true)
         {
             float vibeLen = sgd.vibrationSliderValue * 2;
-            string sTemp = vibeLen.ToString();
+            string sTemp = Mathf.Round(vibeLen).ToString();
             long vibLngTemp = long.Parse(sTemp);
             Vibration.Vibrate(vibLngTemp);
         }

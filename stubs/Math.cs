@@ -114,6 +114,8 @@ namespace UnityEngine
 		public static float Clamp01 (float value) { return value < 0 ? 0 : value > 1 ? 1 : value; }
 
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
+
+		public static float Round (float f) { return (float) Math.Round (f); }
 	}
 
 	public static class Random

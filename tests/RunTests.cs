@@ -125,6 +125,12 @@ public class RunTests : GameTest
 		Assert.False (s.player.boostIsActive || s.player.laserWiresOfPlayer.activeSelf);
 		Assert.Equal ((-1.7f, 20f), (s.player.leftPartOfPlayer.localPosition.x, s.gm.wallCoinsLaserBoostMoveSpeed));
 		Assert.True (s.swipe.gameObject.activeSelf);
+
+		s.player.movementSpeed = 30;
+		s.player.Left ();
+		SpawnAndHit (s.gamePlay.left_LaserBoost);
+		s.Wait (0.5f);
+		Assert.Equal ((-2.5f, true), (s.player.leftPartOfPlayer.localPosition.x, s.player.canBeSwipped));
 	}
 
 	[Fact]

@@ -19,6 +19,8 @@ public class SelectTests : GameTest
 		s.playerSelect.NextPlayer ();
 		Assert.Equal ((0, "Play", "Start"), (s.gm.activePlTracking, s.playerSelect.priceOfCurrentPlText.text, s.playerSelect.startOrBuyText.text));
 		Assert.Same (s.playerSelect.set_0_Textures [0], s.playerSelect.plMat_Middilest_Middle_SideMost [0].GetTexture ("_MainTex"));
+		s.Wait (1);
+		Assert.Equal (0.33f, s.playerSelect.contolValImg.fillAmount, 0.001f);
 	}
 
 	[Fact]

@@ -46,6 +46,9 @@ public class StoreSoundAndWorldTests : GameTest
 		s.sgd.vibrationSliderValue = 37;
 		s.sm.Vibrate ();
 		Assert.True (Logged ("getSystemService.vibrate(74)"));
+		s.sgd.vibrationSliderValue = 12.3f;
+		s.sm.Vibrate ();
+		Assert.True (Logged ("getSystemService.vibrate(25)"));
 		UnityEngine.Debug.lines.Clear ();
 		s.sm.ToggleVibration (false);
 		s.sm.Vibrate ();
