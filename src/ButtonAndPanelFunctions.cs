@@ -218,6 +218,7 @@ public class ButtonAndPanelFunctions : MonoBehaviour
         player.TogglePlayerTrailParent(false);
         gm.StopIncreasingScore();
         player.DisableBoost();
+        CancelInvoke("SetSpeedsOnDiffDurations");
         StartCoroutine(MakeGameOver());
     }
 
@@ -380,7 +381,7 @@ public class ButtonAndPanelFunctions : MonoBehaviour
             highScoreToShow.SetActive(false);
             highScoreHappines.SetActive(true);
         }
-        if (gm.currentScore < sgd.highScore)
+        if (gm.currentScore <= sgd.highScore)
         {
             highScoreHappines.SetActive(false);
             highScoreToShowText.text = sgd.highScore.ToString();

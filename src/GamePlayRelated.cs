@@ -229,7 +229,7 @@ public class GamePlayRelated : MonoBehaviour
 				this.yOffset = Mathf.Lerp (this.yOffset, -30, this.offsetChangeSpeed * Time.deltaTime);
 			}
 
-			if (this.dynamicChangeCondition == 9)
+			if (this.dynamicChangeCondition == 7)
 			{
 				this.xOffset = Mathf.Lerp (this.xOffset, +30, this.offsetChangeSpeed * Time.deltaTime);
 				this.yOffset = Mathf.Lerp (this.yOffset, -30, this.offsetChangeSpeed * Time.deltaTime);

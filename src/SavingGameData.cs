@@ -83,8 +83,8 @@ public class SavingGameData : MonoBehaviour
             // The binder only allows GameData to be rebuilt from the file. Any other type name in
             // the stream throws a SerializationException.
             bf.Binder = new GameDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/DataFile.dat", FileMode.Open);
-            // Deserialize exceptions are not caught here, and the file is then never closed.
+            using FileStream file = File.Open(Application.persistentDataPath + "/DataFile.dat", FileMode.Open);
+            // Deserialize exceptions are not caught here; the using declaration still closes the file.
             GameData data = (GameData) bf.Deserialize(file);
             {
                 coinsLeft = data.coinsLeft;

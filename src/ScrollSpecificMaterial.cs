@@ -8,6 +8,7 @@ public class ScrollSpecificMaterial : MonoBehaviour {
 	public float scrollSpeed_Y, xOffset, yOffset;
 
 	private Renderer renderer;
+	private float offset;
 
 	GameManager gm;
 	
@@ -36,9 +37,8 @@ public class ScrollSpecificMaterial : MonoBehaviour {
 	}
 
 	private void SetOffset_byUpdate (){
-		// The offset is absolute time, not accumulated. At speed 0.5 and 10 s it is 5, so after a
-		// pause it jumps to the time-based value.
-		float offset = Time.time * scrollSpeed_Y;
+		// The offset adds up each frame's scroll, so it goes on from where it stopped after a pause.
+		offset += Time.deltaTime * scrollSpeed_Y;
 		// renderer.material gives this renderer its own material instance, so other objects using
 		// the material are unaffected.
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0, offset));

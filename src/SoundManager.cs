@@ -54,7 +54,8 @@ public class SoundManager : MonoBehaviour
 
     /// <summary>
     /// canChangeSound is shared by swipe, jump, split and wall sounds. A new clip is assigned, but
-    /// it only starts if nothing is playing, so a sound requested while another plays is dropped.
+    /// it only starts if nothing is playing, so a sound requested while another plays is dropped;
+    /// only the wall sound cuts off the one playing.
     /// </summary>
     public void Play_PlSwipe()
     {
@@ -141,9 +142,8 @@ public class SoundManager : MonoBehaviour
     {
         if (sgd.soundIsOn == true)
         {
-            // This checks cantChangeSound but stops canChangeSound, and the sound-off branch stops
-            // cantChangeSound.
-            if (cantChangeSound.isPlaying == true)
+            // The wall sound cuts off whatever canChangeSound is playing, so it always starts.
+            if (canChangeSound.isPlaying == true)
             {
                 canChangeSound.Stop();
             }
@@ -158,7 +158,7 @@ public class SoundManager : MonoBehaviour
 
         if (sgd.soundIsOn == false)
         {
-            cantChangeSound.Stop();
+            canChangeSound.Stop();
         }
     }
 

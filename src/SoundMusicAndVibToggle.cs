@@ -91,9 +91,7 @@ public class SoundMusicAndVibToggle : MonoBehaviour {
 			slider.interactable = true;
 		}
 
-		// currentStateIsActive only flips 0.1 s later. A second call within that window reads the
-		// old state and applies the same change again.
-		StartCoroutine (InvertBool ());
+		currentStateIsActive = !currentStateIsActive;
 
 		bsf.SaveLoadSGD ();
 

@@ -109,6 +109,7 @@ public class StartUpMenuPanel : MonoBehaviour {
 		while (tmpScore < sgd.highScore) {
 			tmpScore++;
 			startUpPanelHighScoreText.text = tmpScore.ToString ();
+			yield return null;
 		}
 
 		yield return null;

@@ -18,6 +18,7 @@ public class SaveFileTests : GameTest
 
 		SavingGameData loaded = Launch ().sgd;
 		Assert.Equal ((321, 77, false, true, true, 12f, 100f), (loaded.coinsLeft, loaded.highScore, loaded.musicIsOn, loaded.soundIsOn, loaded.third_Pl_Purchased, loaded.vibrationSliderValue, loaded.musicSlidervalue));
+		s.Wait (2);
 		Assert.Equal ("77", s.startUpMenu.startUpPanelHighScoreText.text);
 	}
 
