@@ -123,9 +123,9 @@ public class GamePlayRelated : MonoBehaviour
 	#region public custom methods
 	public void ChangeCurvedMaterialQOffsets(float _xOffset, float _yOffset)
 	{
-		foreach (Material allMaterialsToBeCurve in allMaterialsToBeCurved)
+		foreach (Material materialToBeCurved in allMaterialsToBeCurved)
 		{
-			allMaterialsToBeCurve.SetVector("_QOffset" , new Vector4(_xOffset, _yOffset ,0,0));
+			materialToBeCurved.SetVector("_QOffset" , new Vector4(_xOffset, _yOffset ,0,0));
 		}
 	}
 
@@ -250,7 +250,7 @@ public class GamePlayRelated : MonoBehaviour
 	private void ActivateRandomGameOjects()
 	{
 		// 0 means left, 1 means right, for coins and boosts.
-		int ranVariable = Random.Range(0,2); 
+		int randomSide = Random.Range(0,2); 
 		// Fifteen outcomes: 0-11 spawn walls (3 each), 12 and 14 spawn coins, 13 spawns a boost.
 		int coinsAndMovingObs = Random.Range(0,15);
 
@@ -273,12 +273,12 @@ public class GamePlayRelated : MonoBehaviour
 
 		else if (coinsAndMovingObs == 12 || coinsAndMovingObs == 14) 
 		{
-			if (ranVariable == 0) 
+			if (randomSide == 0) 
 			{
 				US.ActivateOneRandomGameObjectOfAnArray (left_Coins);
 			}
 
-			else if (ranVariable == 1) 
+			else if (randomSide == 1) 
 			{
 				US.ActivateOneRandomGameObjectOfAnArray (right_Coins);	
 			}
@@ -286,12 +286,12 @@ public class GamePlayRelated : MonoBehaviour
 		}
 		else if (coinsAndMovingObs == 13 && this.boostPackSendingTracking)
 		{
-			if (ranVariable == 0) 
+			if (randomSide == 0) 
 			{
 				US.ActivateOneRandomGameObjectOfAnArray (left_LaserBoost);
 			}
 
-			else if (ranVariable == 1) 
+			else if (randomSide == 1) 
 			{
 				US.ActivateOneRandomGameObjectOfAnArray (right_laserBoost);	
 			}

@@ -18,8 +18,8 @@ public class PlayerBrocken : MonoBehaviour
 		this.transform.localScale = new Vector3 (ranScale, ranScale, ranScale);
 
 		// All three axes share one angle between -90 and 90.
-		float rantorRotation = Random.Range (-90, 90f);
-		this.transform.rotation = Quaternion.Euler (rantorRotation, rantorRotation, rantorRotation);
+		float randomRotation = Random.Range (-90, 90f);
+		this.transform.rotation = Quaternion.Euler (randomRotation, randomRotation, randomRotation);
 	}
 
 	void Update () 

@@ -10,9 +10,9 @@ public class PlayerBrokensParent : MonoBehaviour {
 	
 		// Parts are hidden and moved back to the parent origin first. The coroutine shows them
 		// again after 0.01 s.
-		foreach (GameObject iterator in brokenParts) {
-			iterator.SetActive(false);
-			iterator.transform.localPosition = new Vector3 (0,0,0);
+		foreach (GameObject brokenPart in brokenParts) {
+			brokenPart.SetActive(false);
+			brokenPart.transform.localPosition = new Vector3 (0,0,0);
 		}
 
 		StartCoroutine (ActivateBrockenParts ());
@@ -28,8 +28,8 @@ public class PlayerBrokensParent : MonoBehaviour {
 	IEnumerator ActivateBrockenParts (){
 
 		yield return new WaitForSeconds (0.01f);
-		foreach (GameObject iterator in brokenParts) {
-			iterator.SetActive(true);
+		foreach (GameObject brokenPart in brokenParts) {
+			brokenPart.SetActive(true);
 		}
 	}
 }
