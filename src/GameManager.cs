@@ -178,7 +178,7 @@ public class GameManager : MonoBehaviour
             int rate = 1;
             if(currentScore > 100)
             {
-                rate = (int)(currentScore / 25);
+                rate = currentScore / 25;
             }
             while(tempScore < currentScore)
             {

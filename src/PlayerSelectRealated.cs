@@ -159,7 +159,7 @@ public class PlayerSelectRealated : MonoBehaviour {
 	}
 	
 	void SetText (Text _text, string _stringToSet){
-		_text.text = _stringToSet.ToString ();
+		_text.text = _stringToSet;
 	}
 
 	/// <summary>

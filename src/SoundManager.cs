@@ -256,9 +256,7 @@ public class SoundManager : MonoBehaviour
         if (sgd.vibrationIsOn == true)
         {
             float vibeLen = sgd.vibrationSliderValue * 2;
-            string sTemp = Mathf.Round(vibeLen).ToString();
-            long vibLngTemp = long.Parse(sTemp);
-            Vibration.Vibrate(vibLngTemp);
+            Vibration.Vibrate(long.Parse(Mathf.Round(vibeLen).ToString()));
         }
     }
 

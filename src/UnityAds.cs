@@ -22,8 +22,7 @@ public class UnityAds : MonoBehaviour {
 	}
 
 	public void InitializeAds() {
-		string gameId = null;
-		gameId = androidGameId;
+		string gameId = androidGameId;
 		
 		// Initializes only once and only on supported platforms, so repeated calls from the
 		// not-ready branches do nothing after that.
