@@ -108,8 +108,6 @@ public class SavingGameData : MonoBehaviour
                 musicSlidervalue = data.musicSlidervalue;
                 vibrationSliderValue = data.vibrationSliderValue;
             }
-            
-            file.Close();
         }
     }
 }
